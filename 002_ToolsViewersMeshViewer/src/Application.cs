@@ -37,7 +37,7 @@ namespace Tools.Viewers.MeshViewer
         #region Public Methods
         public static void Run(string fullMeshPath)
         {
-            MeshChooserForm chooser = new MeshChooserForm(fullMeshPath);
+            FormMeshChooser chooser = new FormMeshChooser(fullMeshPath);
 
             // If the dialog is cancelled, no engine is created and the program simply returns.
             if (chooser.ShowDialog() == DialogResult.OK)
@@ -60,12 +60,12 @@ namespace Tools.Viewers.MeshViewer
                     // change setting defaults
                     engine.RenderSystem.ConfigOptions["Video Mode"].Value = "1024 x 768 @ 32-bit colour";
 
-                    MeshViewerForm f = new MeshViewerForm();
+                    FormMeshViewer f = new FormMeshViewer();
 
                     f.FormClosing += new FormClosingEventHandler(form_FormClosing);
-                    f.RenderTypeChanged += new MeshViewerForm.RenderTypeChangedEventHandler(form_RenderTypeChanged);
-                    f.BoundingBoxVisibilityChanged += new MeshViewerForm.BoundingBoxVisibilityChangedEventHandler(form_BoundingBoxVisibilityChanged);
-                    f.GridsVisibilityChanged += new MeshViewerForm.GridsVisibilityChangedEventHandler(form_GridsVisibilityChanged);
+                    f.RenderTypeChanged += new FormMeshViewer.RenderTypeChangedEventHandler(form_RenderTypeChanged);
+                    f.BoundingBoxVisibilityChanged += new FormMeshViewer.BoundingBoxVisibilityChangedEventHandler(form_BoundingBoxVisibilityChanged);
+                    f.GridsVisibilityChanged += new FormMeshViewer.GridsVisibilityChangedEventHandler(form_GridsVisibilityChanged);
                     f.Show();
                     
                     using (Viewer = new MeshViewer(f.RenderBox, meshName))
@@ -138,7 +138,7 @@ namespace Tools.Viewers.MeshViewer
             string msg = string.Empty;
 
             // Walk the entire exception chain down to the original exception.
-            msg += exception.Message + Environment.NewLine + exception.StackTrace;
+            msg += exception.Message + System.Environment.NewLine + exception.StackTrace;
             // Walks the whole chain, so an exception with two nested causes yields three
             // message/trace pairs.
             while (exception.InnerException != null)
@@ -152,8 +152,8 @@ namespace Tools.Viewers.MeshViewer
         {
             string msg = string.Empty;
 
-            msg += Environment.NewLine + " InnerException ";
-            msg += Environment.NewLine + innerException.Message + Environment.NewLine + innerException.StackTrace;
+            msg += System.Environment.NewLine + " InnerException ";
+            msg += System.Environment.NewLine + innerException.Message + System.Environment.NewLine + innerException.StackTrace;
             return msg;
         }
         #endregion

@@ -136,9 +136,9 @@ namespace Tools.Viewers.MeshViewer
         private static void Main(string[] args)
         {
             // Switch to application folder
-            Application.EnableVisualStyles();
-            string trueAppDir = (new FileInfo(Application.ExecutablePath)).DirectoryName;
-            string pathA = Application.StartupPath;
+            System.Windows.Forms.Application.EnableVisualStyles();
+            string trueAppDir = (new FileInfo(System.Windows.Forms.Application.ExecutablePath)).DirectoryName;
+            string pathA = System.Windows.Forms.Application.StartupPath;
             Directory.SetCurrentDirectory(trueAppDir);
 
             try
@@ -189,8 +189,8 @@ namespace Tools.Viewers.MeshViewer
         {
             string msg = string.Empty;
 
-            msg += Environment.NewLine + " InnerException " ;
-            msg += Environment.NewLine + innerException.Message + Environment.NewLine + innerException.StackTrace  ;
+            msg += System.Environment.NewLine + " InnerException " ;
+            msg += System.Environment.NewLine + innerException.Message + System.Environment.NewLine + innerException.StackTrace  ;
 
             return msg;
         }

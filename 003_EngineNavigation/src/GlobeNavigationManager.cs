@@ -6,8 +6,6 @@ using Engine.Input;
 using Environment = Axiom.Core.Environment;
 using System.Windows.Forms;
 
-using Engine.Utility;
-
 namespace Engine.Navigation
 {
 	/// <summary>
@@ -273,7 +271,7 @@ namespace Engine.Navigation
 				cameraAcceleration.z += input.RelativeMouseZ * cameraAccelerationConstant * -0.0002f;
 				
 				// move on the xy plane relative to the origin
-				if ( input.IsMousePressed( Engine.Input.MouseButtons.MiddleButton ) )
+				if ( input.IsMousePressed( Engine.Input.MouseButtons.Middle ) )
 				{
 					// sets movement in a normal plane about the camera zenith-nadir axis
                     cameraAcceleration.x = -input.RelativeMouseX * 0.5f;
@@ -281,7 +279,7 @@ namespace Engine.Navigation
                 }
 				
 				// looking (rotations)
-				if ( input.IsMousePressed( Engine.Input.MouseButtons.RightButton ) )
+				if ( input.IsMousePressed( Engine.Input.MouseButtons.Right ) )
 				{
 					// set up virtual object
 					Vector3 center    = new Vector3(userControl.Width / 2, userControl.Height / 2, 0);
