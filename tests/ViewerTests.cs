@@ -82,7 +82,7 @@ namespace Tests
             string chosen = Path.Combine(NewFolder("meshes"), "meshes", "broken.mesh");
             File.WriteAllText(chosen, "no mesh");
             Run(chosen, Open);
-            Assert.Contains("'broken.mesh' is not a mesh file.", File.ReadAllText(LOG));
+            Assert.Contains(" InnerException " + System.Environment.NewLine + "'broken.mesh' is not a mesh file.", File.ReadAllText(LOG));
         }
 
         private static void RemoveAll(Form chooser)

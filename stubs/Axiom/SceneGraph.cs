@@ -1,7 +1,7 @@
 // A stand-in for the Axiom 3D engine's scene graph: only the members this project calls.
 // Nodes, cameras and their transforms are real; nothing is drawn in 3D. Angles are in degrees.
+using System;
 using System.Collections.Generic;
-using System.IO;
 using Axiom.Graphics;
 using Axiom.Math;
 
@@ -47,7 +47,7 @@ namespace Axiom.Core
             {
                 return new Entity(name, Mesh.Load(meshName));
             }
-            catch (IOException e)
+            catch (Exception e)
             {
                 throw new AxiomException(string.Format("Unable to create entity '{0}' from mesh '{1}'.", name, meshName), e);
             }
