@@ -19,7 +19,7 @@ namespace Tests
 
         public NavigationTests()
         {
-            SceneManager scene = new SceneManager("test");
+            SceneManager scene = new SceneManager();
             camera = scene.CreateCamera("camera");
             navigation = new GlobeNavigationManager(scene, camera, new InputReader(control), control, RADIUS);
         }

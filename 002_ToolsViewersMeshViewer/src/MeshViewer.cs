@@ -87,9 +87,9 @@ namespace Tools.Viewers.MeshViewer
         /// </summary>
         public void Start()
         {
-            scene = new SceneManager("MeshViewer");
+            scene = new SceneManager();
             camera = scene.CreateCamera("Camera");
-            window = Root.Instance.CreateRenderWindow("MeshViewer", renderBox);
+            window = Root.Instance.CreateRenderWindow(renderBox);
             window.AddViewport(camera);
 
             Entity entity = scene.CreateEntity("Mesh", meshName);

@@ -41,7 +41,6 @@ namespace Axiom.Math
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
-        public static Vector3 operator *(float f, Vector3 a) { return a * f; }
         public static Vector3 operator /(Vector3 a, float f) { return new Vector3(a.x / f, a.y / f, a.z / f); }
         public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -183,7 +182,6 @@ namespace Axiom.Math
 
     public struct IntersectResult
     {
-        public bool Hit;
         public float Distance;
     }
 
@@ -216,7 +214,7 @@ namespace Axiom.Math
             {
                 t = (-b + root) / (2 * a);
             }
-            return new IntersectResult { Hit = t >= 0, Distance = t >= 0 ? t : 0 };
+            return new IntersectResult { Distance = System.Math.Max(t, 0) };
         }
     }
 }

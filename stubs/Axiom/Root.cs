@@ -55,9 +55,9 @@ namespace Axiom.Core
 
         public event FrameEventHandler FrameStarted;
 
-        public RenderWindow CreateRenderWindow(string name, Control target)
+        public RenderWindow CreateRenderWindow(Control target)
         {
-            RenderWindow window = new RenderWindow(name, target, this);
+            RenderWindow window = new RenderWindow(target, this);
             windows.Add(window);
             return window;
         }
@@ -229,13 +229,11 @@ namespace Axiom.Configuration
 {
     public class ConfigOption
     {
-        public ConfigOption(string name, string value)
+        public ConfigOption(string value)
         {
-            Name = name;
             Value = value;
         }
 
-        public string Name { get; private set; }
         public string Value { get; set; }
     }
 }
@@ -255,7 +253,7 @@ namespace Axiom.Graphics
         {
             Name = name;
             ConfigOptions = new Dictionary<string, ConfigOption>();
-            ConfigOptions.Add("Video Mode", new ConfigOption("Video Mode", "800 x 600 @ 32-bit colour"));
+            ConfigOptions.Add("Video Mode", new ConfigOption("800 x 600 @ 32-bit colour"));
         }
 
         public string Name { get; private set; }
@@ -273,15 +271,12 @@ namespace Axiom.Graphics
         private readonly Root root;
         private readonly List<Camera> cameras = new List<Camera>();
 
-        internal RenderWindow(string name, Control target, Root root)
+        internal RenderWindow(Control target, Root root)
         {
-            Name = name;
             this.target = target;
             this.root = root;
             target.Paint += target_Paint;
         }
-
-        public string Name { get; private set; }
 
         public void AddViewport(Camera camera)
         {

@@ -21,19 +21,16 @@ namespace Axiom.Core
 
     public class SceneManager
     {
-        public SceneManager(string name)
+        public SceneManager()
         {
-            Name = name;
-            RootSceneNode = new SceneNode(this, "Root");
+            RootSceneNode = new SceneNode(this);
         }
-
-        public string Name { get; private set; }
 
         public SceneNode RootSceneNode { get; private set; }
 
         public SceneNode CreateSceneNode(string name)
         {
-            return new SceneNode(this, name);
+            return new SceneNode(this);
         }
 
         public Camera CreateCamera(string name)
@@ -59,17 +56,15 @@ namespace Axiom.Core
         private readonly List<SceneNode> children = new List<SceneNode>();
         private readonly List<MovableObject> objects = new List<MovableObject>();
 
-        internal SceneNode(SceneManager creator, string name)
+        internal SceneNode(SceneManager creator)
         {
             Creator = creator;
-            Name = name;
             Position = Vector3.Zero;
             Orientation = Quaternion.Identity;
             Scale = Vector3.UnitScale;
             Visible = true;
         }
 
-        public string Name { get; private set; }
         public SceneManager Creator { get; private set; }
         public SceneNode Parent { get; private set; }
         public IList<SceneNode> Children { get { return children; } }
@@ -102,7 +97,7 @@ namespace Axiom.Core
 
         public SceneNode CreateChildSceneNode(string name)
         {
-            SceneNode node = new SceneNode(Creator, name);
+            SceneNode node = new SceneNode(Creator);
             AddChild(node);
             return node;
         }

@@ -32,11 +32,6 @@ namespace Engine.GuiDANCE.Configuration
                 return Rows.GetEnumerator();
             }
 
-            protected override DataTable CreateInstance()
-            {
-                return new FilePathDataTable();
-            }
-
             protected override System.Type GetRowType()
             {
                 return typeof(FilePathRow);

@@ -14,7 +14,7 @@ namespace Engine.GuiDANCE
         public GuiRenderBox(IContainer container)
         {
             container.Add(this);
-            SetStyle(ControlStyles.Selectable | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            DoubleBuffered = true;
         }
 
         public void BeginInit()
