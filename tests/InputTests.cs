@@ -44,7 +44,7 @@ namespace Tests
                 Events.Mouse(control, "MouseMove", MouseButtons.None, 15, 22, 0);
                 Events.Mouse(control, "MouseWheel", MouseButtons.None, 15, 22, 120);
                 Events.Mouse(control, "MouseWheel", MouseButtons.None, 15, 22, -240);
-                Assert.Equal(new[] { 15, 22, -120, 5, 2, -240 }, new[] { input.AbsoluteMouseX, input.AbsoluteMouseY,
+                Assert.Equal(new[] { 15, 22, -120, 15, 22, -120 }, new[] { input.AbsoluteMouseX, input.AbsoluteMouseY,
                     input.AbsoluteMouseZ, input.RelativeMouseX, input.RelativeMouseY, input.RelativeMouseZ });
 
                 Events.Raise(control, "MouseLeave", EventArgs.Empty);
@@ -54,16 +54,21 @@ namespace Tests
         }
 
         [Fact]
-        public void CaptureKeepsRelativeValuesOnlyWhileNewEventsCome()
+        public void CaptureSumsTheMovesSinceTheLastCaptureAndClearsWhenNoneCame()
         {
             Events.Mouse(control, "MouseMove", MouseButtons.None, 7, 9, 0);
             Events.Mouse(control, "MouseWheel", MouseButtons.None, 7, 9, 120);
+            Events.Mouse(control, "MouseMove", MouseButtons.None, 10, 13, 0);
             input.Capture();
-            Assert.Equal(new[] { 7, 9, 120 }, new[] { input.RelativeMouseX, input.RelativeMouseY, input.RelativeMouseZ });
+            Assert.Equal(new[] { 10, 13, 120 }, new[] { input.RelativeMouseX, input.RelativeMouseY, input.RelativeMouseZ });
 
             input.Capture();
             Assert.Equal(new[] { 0, 0, 0 }, new[] { input.RelativeMouseX, input.RelativeMouseY, input.RelativeMouseZ });
-            Assert.Equal(new[] { 7, 9, 120 }, new[] { input.AbsoluteMouseX, input.AbsoluteMouseY, input.AbsoluteMouseZ });
+            Assert.Equal(new[] { 10, 13, 120 }, new[] { input.AbsoluteMouseX, input.AbsoluteMouseY, input.AbsoluteMouseZ });
+
+            Events.Mouse(control, "MouseMove", MouseButtons.None, 12, 14, 0);
+            input.Capture();
+            Assert.Equal(new[] { 2, 1, 0 }, new[] { input.RelativeMouseX, input.RelativeMouseY, input.RelativeMouseZ });
         }
 
         [Fact]

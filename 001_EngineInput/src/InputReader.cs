@@ -115,26 +115,38 @@ namespace Engine.Input
 
         private void listener_MouseMove(object sender, MouseEventArgs e)
         {
+            // the first move since the last Capture starts a new sum
+            if (mouseMoveTime == mouseMoveTimeCaptured)
+            {
+                relativeMouseX = 0;
+                relativeMouseY = 0;
+            }
 
             int axo = e.Location.X;
-            relativeMouseX = (axo - absoluteMouseX);
+            relativeMouseX += (axo - absoluteMouseX);
             absoluteMouseX = axo;
 
             int ayo = e.Location.Y;
-            relativeMouseY = (ayo - absoluteMouseY);
+            relativeMouseY += (ayo - absoluteMouseY);
             absoluteMouseY = ayo;
 
-            mouseMoveTime = DateTime.Now.Ticks;
+            // counts events, as two of them can fall in one tick of the clock
+            mouseMoveTime++;
 
         }
 
         private void listener_MouseWheel(object sender, MouseEventArgs e)
         {
+            if (mouseWheelTime == mouseWheelTimeCaptured)
+            {
+                relativeMouseZ = 0;
+            }
+
             int delta = e.Delta;
-            relativeMouseZ = delta;
+            relativeMouseZ += delta;
             absoluteMouseZ += delta;
 
-            mouseWheelTime = DateTime.Now.Ticks;
+            mouseWheelTime++;
         }
 
         public void Capture()
