@@ -106,12 +106,17 @@ namespace Tests
         }
 
         [Fact]
-        public void ThePointTheCameraLooksAtIsInTheMiddleOfTheScreen()
+        public void PointsAreProjectedToWhereTheyAreSeenOnTheScreen()
         {
             Frames(1);
             Vector2 screen = navigation.Projection.ToScreen(Vector3.Zero, camera);
             Assert.Equal(0.5f, screen.x, 5);
             Assert.Equal(0.5f, screen.y, 5);
+
+            Ray ray = camera.GetCameraToViewportRay(0.25f, 0.75f);
+            screen = navigation.Projection.ToScreen(ray.Origin + ray.Direction * (camera.Near * 3), camera);
+            Assert.Equal(0.25f, screen.x, 3);
+            Assert.Equal(0.75f, screen.y, 3);
         }
     }
 }

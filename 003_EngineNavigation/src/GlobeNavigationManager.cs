@@ -252,7 +252,7 @@ namespace Engine.Navigation
 			// actually applies the input
 			input.Capture();
 
-            float timeSinceLastFrame    = 0.05f;
+            float timeSinceLastFrame    = e.TimeSinceLastFrame;
             float acceleration          = 1 * e.TimeSinceLastFrame;
 
 			// clear previous frame's acceleration
@@ -742,11 +742,15 @@ namespace Engine.Navigation
             // area of radius along the y vector
             double planarRadius = Math.Sqrt( Math.Pow( radius, 2 ) - Math.Pow( newy, 2 ) );
             
-            // rotating latitude
-            double altitude = Math.Acos( newy / radius );
+            // rotating latitude; rounding can carry a ratio just past one
+            double altitude = Math.Acos( Math.Min( 1, Math.Max( -1, newy / radius ) ) );
             
-            // rotating longitude
-            double heading  = Math.Acos( newx / planarRadius );
+            // rotating longitude; at a pole it is (0/0), and any heading will do
+            double heading  = Math.Acos( Math.Min( 1, Math.Max( -1, newx / planarRadius ) ) );
+            if ( Double.IsNaN( heading ) )
+            {
+                heading = 0;
+            }
             
             // correlates to halfWidth
             double flipped = altitude / ( Math.PI / 180 );
@@ -768,8 +772,9 @@ namespace Engine.Navigation
         public Vector2 ToScreen(Vector3 point3d, Camera camera)
         {
 			Vector3 result   = camera.ProjectionMatrix * camera.ViewMatrix * point3d;
-		    float screenPosX = ( result.x / result.z );
- 		    float screenPosY = -( result.y / result.z );   // negative is in our favour
+		    // the product has already divided by w
+		    float screenPosX = result.x;
+ 		    float screenPosY = -result.y;   // negative is in our favour
 		    
  		    // consistently 1/2 of height and width
 		    return new Vector2( screenPosX * 0.5f + 0.5f , screenPosY * 0.5f + 0.5f );
