@@ -52,11 +52,17 @@ namespace Tests
                     }
                 };
                 timer.Start();
-                Program.Run(meshPath);
-            }
-            foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
-            {
-                form.Dispose();
+                try
+                {
+                    Program.Run(meshPath);
+                }
+                finally
+                {
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        form.Dispose();
+                    }
+                }
             }
             if (failure != null)
             {

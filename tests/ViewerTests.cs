@@ -72,16 +72,16 @@ namespace Tests
         }
 
         [Fact]
-        public void FailuresAfterOpenAreLoggedWithTheirInnerExceptions()
+        public void FailuresAfterOpenAreLoggedWithTheirInnerExceptionsAndReachMain()
         {
-            Run(Cube, RemoveAll, Open);
+            Assert.Throws<AxiomException>(() => Run(Cube, RemoveAll, Open));
             string log = File.ReadAllText(LOG);
             Assert.Contains("Unable to create entity 'Mesh' from mesh 'cube.mesh'.", log);
             Assert.Contains(" InnerException " + System.Environment.NewLine + "Cannot locate resource 'cube.mesh' in any registered location.", log);
 
             string chosen = Path.Combine(NewFolder("meshes"), "meshes", "broken.mesh");
             File.WriteAllText(chosen, "no mesh");
-            Run(chosen, Open);
+            Assert.Throws<AxiomException>(() => Run(chosen, Open));
             Assert.Contains(" InnerException " + System.Environment.NewLine + "'broken.mesh' is not a mesh file.", File.ReadAllText(LOG));
         }
 

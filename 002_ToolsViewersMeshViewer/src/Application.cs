@@ -53,6 +53,7 @@ namespace Tools.Viewers.MeshViewer
 
                     for (int i = 0; i < chooser.ResourcePaths.Count; i++)
                         ResourceGroupManager.Instance.AddResourceLocation(chooser.ResourcePaths[i].Path, chooser.ResourcePaths[i].Type);
+                    chooser.Dispose();
 
                     // Mesh Viewers should generally be in DirectX
                     engine.RenderSystem = engine.RenderSystems["Direct3D9"];
@@ -75,10 +76,9 @@ namespace Tools.Viewers.MeshViewer
                 }
                 catch (Exception ex)
                 {
-                    // Failures after the dialog closes go to the engine log, not the console.
-                    // Main's handler only sees exceptions thrown outside this block, such as from
-                    // the chooser.
+                    // Failures after the dialog closes go to the engine log, then on to Main's handler.
                     LogManager.Instance.Write(BuildExceptionString(ex));
+                    throw;
                 }
             }
         }

@@ -459,14 +459,18 @@ namespace Tools.Viewers.MeshViewer
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FormInfoAbout form = new FormInfoAbout();
-            form.ShowDialog();
+            using (FormInfoAbout form = new FormInfoAbout())
+            {
+                form.ShowDialog();
+            }
         }
 
         private void helpControlsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FormInfoControls form = new FormInfoControls();
-            form.ShowDialog();
+            using (FormInfoControls form = new FormInfoControls())
+            {
+                form.ShowDialog();
+            }
         }
     }
 }

@@ -73,6 +73,7 @@ namespace Tools.Viewers.MeshViewer
                     {
                         ResourceGroupManager.Instance.AddResourceLocation(meshChooser.ResourcePaths[pathIndex].Path, meshChooser.ResourcePaths[pathIndex].Type);
                     }
+                    meshChooser.Dispose();
 
                     // select render system and video mode
                     engine.RenderSystem = engine.RenderSystems["Direct3D9"];
@@ -95,6 +96,7 @@ namespace Tools.Viewers.MeshViewer
                 catch (Exception ex)
                 {
                     LogManager.Instance.Write(BuildExceptionString(ex));
+                    throw;
                 }
             }
 		}
