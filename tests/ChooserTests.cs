@@ -3,21 +3,12 @@ using System.Linq;
 using System.Windows.Forms;
 using Tools.Viewers.MeshViewer;
 using Xunit;
+using static Tests.Script;
 
 namespace Tests
 {
     public class ChooserTests
     {
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static ToolStripItem Tool(Form form, string name)
-        {
-            return Find<ToolStrip>(form, "toolStripResources").Items[name];
-        }
-
         private static string[] List(FormMeshChooser chooser)
         {
             return chooser.ResourcePaths.Select(p => "(" + p.Type + ") - " + p.Path).ToArray();
@@ -31,9 +22,9 @@ namespace Tests
         [Fact]
         public void WithAMeshTheChooserListsTheParentItsSubfoldersAndTheirZips()
         {
-            string parent = Script.NewFolder("meshes", "textures");
+            string parent = NewFolder("meshes", "textures");
             string mesh = Path.Combine(parent, "meshes", "cube.mesh");
-            File.Copy(Script.Cube, mesh);
+            File.Copy(Cube, mesh);
             File.WriteAllText(Path.Combine(parent, "a.zip"), "");
             File.WriteAllText(Path.Combine(parent, "textures", "b.ZIP"), "");
             File.WriteAllText(Path.Combine(parent, "textures", "c.txt"), "");
@@ -60,9 +51,9 @@ namespace Tests
         [Fact]
         public void WithoutAMeshOpenAddAndRemoveAreOff()
         {
-            string text = Path.Combine(Script.NewFolder(), "notes.txt");
+            string text = Path.Combine(NewFolder(), "notes.txt");
             File.WriteAllText(text, "");
-            foreach (string path in new[] { null, text, Path.Combine(Script.NewFolder(), "missing.mesh") })
+            foreach (string path in new[] { null, text, Path.Combine(NewFolder(), "missing.mesh") })
             {
                 using (FormMeshChooser chooser = new FormMeshChooser(path))
                 {
@@ -78,7 +69,7 @@ namespace Tests
         [Fact]
         public void RemoveKeepsTheListAndTheTreeInStep()
         {
-            using (FormMeshChooser chooser = new FormMeshChooser(Script.Cube))
+            using (FormMeshChooser chooser = new FormMeshChooser(Cube))
             {
                 string[] before = List(chooser);
                 TreeView tree = Find<TreeView>(chooser, "treeResources");

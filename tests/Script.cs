@@ -81,6 +81,17 @@ namespace Tests
             return (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[menu]).DropDownItems[item];
         }
 
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>An item of the chooser's resource tool strip.</summary>
+        public static ToolStripItem Tool(Form chooser, string name)
+        {
+            return Find<ToolStrip>(chooser, "toolStripResources").Items[name];
+        }
+
         public static string Frame(Form viewer)
         {
             return ((FormMeshViewer)viewer).RenderBox.Text;

@@ -65,7 +65,7 @@ namespace Tests
                 viewer =>
                 {
                     frames[0] = Frame(viewer);
-                    Control box = viewer.Controls.Find("renderBox", true)[0];
+                    Control box = Find<Control>(viewer, "renderBox");
                     Events.Raise(box, "MouseEnter", EventArgs.Empty);
                     Events.Key(box, Keys.W, true);
                 },

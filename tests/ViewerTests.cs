@@ -87,8 +87,7 @@ namespace Tests
 
         private static void RemoveAll(Form chooser)
         {
-            ((ToolStripSplitButton)((ToolStrip)chooser.Controls.Find("toolStripResources", true)[0]).Items["buttonRemove"])
-                .DropDownItems["buttonRemoveAll"].PerformClick();
+            ((ToolStripDropDownItem)Tool(chooser, "buttonRemove")).DropDownItems["buttonRemoveAll"].PerformClick();
         }
     }
 }
