@@ -2,8 +2,6 @@ using System;
 using Axiom.Core;
 using Axiom.Math;
 using Engine.Input;
-
-using Environment = Axiom.Core.Environment;
 using System.Windows.Forms;
 
 namespace Engine.Navigation

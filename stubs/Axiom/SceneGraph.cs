@@ -7,11 +7,6 @@ using Axiom.Math;
 
 namespace Axiom.Core
 {
-    /// <summary>Only a type: the files that use it alias it over System.Environment.</summary>
-    public static class Environment
-    {
-    }
-
     public enum TransformSpace
     {
         Local,

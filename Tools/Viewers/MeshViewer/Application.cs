@@ -138,7 +138,7 @@ namespace Tools.Viewers.MeshViewer
             string msg = string.Empty;
 
             // Walk the entire exception chain down to the original exception.
-            msg += exception.Message + System.Environment.NewLine + exception.StackTrace;
+            msg += exception.Message + Environment.NewLine + exception.StackTrace;
             // Walks the whole chain, so an exception with two nested causes yields three
             // message/trace pairs.
             while (exception.InnerException != null)
@@ -152,8 +152,8 @@ namespace Tools.Viewers.MeshViewer
         {
             string msg = string.Empty;
 
-            msg += System.Environment.NewLine + " InnerException ";
-            msg += System.Environment.NewLine + innerException.Message + System.Environment.NewLine + innerException.StackTrace;
+            msg += Environment.NewLine + " InnerException ";
+            msg += Environment.NewLine + innerException.Message + Environment.NewLine + innerException.StackTrace;
             return msg;
         }
         #endregion

@@ -172,7 +172,7 @@ namespace Tools.Viewers.MeshViewer
         {
             string msg = string.Empty;
 
-            msg += exception.Message + System.Environment.NewLine + exception.StackTrace;
+            msg += exception.Message + Environment.NewLine + exception.StackTrace;
             while (exception.InnerException != null)
             {
                 msg += BuildInnerExceptionString(exception.InnerException);
@@ -191,8 +191,8 @@ namespace Tools.Viewers.MeshViewer
         {
             string msg = string.Empty;
 
-            msg += System.Environment.NewLine + " InnerException " ;
-            msg += System.Environment.NewLine + innerException.Message + System.Environment.NewLine + innerException.StackTrace  ;
+            msg += Environment.NewLine + " InnerException " ;
+            msg += Environment.NewLine + innerException.Message + Environment.NewLine + innerException.StackTrace  ;
 
             return msg;
         }
