@@ -8,9 +8,9 @@ namespace Engine.Input
     {
         private Control listener;
 
-        private Dictionary<KeyCodes, bool> listener_KeyCodes;
+        private Dictionary<KeyCodes, bool> keysPressed;
 
-        private Dictionary<MouseButtons, bool> listener_MouseButtons;
+        private Dictionary<MouseButtons, bool> mouseButtonsPressed;
 
         private bool isMouseFocused;
         private int absoluteMouseX;
@@ -20,11 +20,11 @@ namespace Engine.Input
         private int relativeMouseY;
         private int relativeMouseZ;
 
-        private long mouseWheelTimeCaptured;
-        private long mouseWheelTime;
+        private long mouseWheelCountCaptured;
+        private long mouseWheelCount;
 
-        private long mouseMoveTimeCaptured;
-        private long mouseMoveTime;
+        private long mouseMoveCountCaptured;
+        private long mouseMoveCount;
 
         public delegate void OnMouseEnterEvent();
         public delegate void OnMouseLeaveEvent();
@@ -43,20 +43,20 @@ namespace Engine.Input
         public InputReader(Control target)
         {
             
-            listener_KeyCodes = new Dictionary<KeyCodes, bool>();
+            keysPressed = new Dictionary<KeyCodes, bool>();
 
             foreach (KeyCodes val in EnumUtil.GetValues<KeyCodes>())
             {
-                if (!listener_KeyCodes.ContainsKey(val))
-                    listener_KeyCodes.Add(val, false);
+                if (!keysPressed.ContainsKey(val))
+                    keysPressed.Add(val, false);
             }
 
-            listener_MouseButtons = new Dictionary<MouseButtons, bool>();
+            mouseButtonsPressed = new Dictionary<MouseButtons, bool>();
 
             foreach (MouseButtons val in EnumUtil.GetValues<MouseButtons>())
             {
-                if (!listener_MouseButtons.ContainsKey(val))
-                    listener_MouseButtons.Add(val, false);
+                if (!mouseButtonsPressed.ContainsKey(val))
+                    mouseButtonsPressed.Add(val, false);
             }
 
             listener = target;
@@ -93,51 +93,49 @@ namespace Engine.Input
   
         private void listener_KeyDown(object sender, KeyEventArgs e)
         {
-            listener_KeyCodes[(KeyCodes)e.KeyCode] = true;
+            keysPressed[(KeyCodes)e.KeyCode] = true;
         }
 
         private void listener_KeyUp(object sender, KeyEventArgs e)
         {
-            listener_KeyCodes[(KeyCodes)e.KeyCode] = false;
+            keysPressed[(KeyCodes)e.KeyCode] = false;
         }
 
         private void listener_MouseDown(object sender, MouseEventArgs e)
         {
-            listener_MouseButtons[(MouseButtons)e.Button] = true;
+            mouseButtonsPressed[(MouseButtons)e.Button] = true;
            
             listener.Focus();
         }
 
         private void listener_MouseUp(object sender, MouseEventArgs e)
         {
-            listener_MouseButtons[(MouseButtons)e.Button] = false;
+            mouseButtonsPressed[(MouseButtons)e.Button] = false;
         }
 
         private void listener_MouseMove(object sender, MouseEventArgs e)
         {
             // the first move since the last Capture starts a new sum
-            if (mouseMoveTime == mouseMoveTimeCaptured)
+            if (mouseMoveCount == mouseMoveCountCaptured)
             {
                 relativeMouseX = 0;
                 relativeMouseY = 0;
             }
 
-            int axo = e.Location.X;
-            relativeMouseX += (axo - absoluteMouseX);
-            absoluteMouseX = axo;
+            relativeMouseX += (e.Location.X - absoluteMouseX);
+            absoluteMouseX = e.Location.X;
 
-            int ayo = e.Location.Y;
-            relativeMouseY += (ayo - absoluteMouseY);
-            absoluteMouseY = ayo;
+            relativeMouseY += (e.Location.Y - absoluteMouseY);
+            absoluteMouseY = e.Location.Y;
 
-            // counts events, as two of them can fall in one tick of the clock
-            mouseMoveTime++;
+            // a count, not the clock, as two events can fall in one tick
+            mouseMoveCount++;
 
         }
 
         private void listener_MouseWheel(object sender, MouseEventArgs e)
         {
-            if (mouseWheelTime == mouseWheelTimeCaptured)
+            if (mouseWheelCount == mouseWheelCountCaptured)
             {
                 relativeMouseZ = 0;
             }
@@ -146,37 +144,35 @@ namespace Engine.Input
             relativeMouseZ += delta;
             absoluteMouseZ += delta;
 
-            mouseWheelTime++;
+            mouseWheelCount++;
         }
 
         public void Capture()
         {
-            if (mouseMoveTime == mouseMoveTimeCaptured)
+            if (mouseMoveCount == mouseMoveCountCaptured)
             {
                 relativeMouseX = 0;
                 relativeMouseY = 0;    
             }
-            mouseMoveTimeCaptured = mouseMoveTime;
+            mouseMoveCountCaptured = mouseMoveCount;
      
 
-            if (mouseWheelTime == mouseWheelTimeCaptured)
+            if (mouseWheelCount == mouseWheelCountCaptured)
             {
                 relativeMouseZ = 0;
             }
-            mouseWheelTimeCaptured = mouseWheelTime;
+            mouseWheelCountCaptured = mouseWheelCount;
         }
 
 
         public bool IsKeyPressed(KeyCodes key)
         {
-            bool val = listener_KeyCodes[key];
-            return val;
+            return keysPressed[key];
         }
 
         public bool IsMousePressed(MouseButtons button)
         {
-            bool val = listener_MouseButtons[button];
-            return val;
+            return mouseButtonsPressed[button];
         }
 
     }
