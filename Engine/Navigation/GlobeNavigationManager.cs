@@ -350,8 +350,8 @@ namespace Engine.Navigation
 
 			
 			// update camera orientation and position related properties
-			cursorX = (float)input.AbsoluteMouseX / (float)userControl.Width;
-			cursorY = (float)input.AbsoluteMouseY / (float)userControl.Height;
+			cursorX = (float)input.AbsoluteMouseX / userControl.Width;
+			cursorY = (float)input.AbsoluteMouseY / userControl.Height;
 			
 			// rotate around horizontal origin-normal plane (heading on sphere)
 			if ( cameraYaw != 0 )
@@ -402,7 +402,7 @@ namespace Engine.Navigation
 			// rotating like a parallel (format similar to meridian)
 			if( cameraOffset.y != 0 )
 			{
-				NodeCameraSphere.Rotate( camNormToTarget, ( float ) cameraOffset.y, TransformSpace.World );
+				NodeCameraSphere.Rotate( camNormToTarget, cameraOffset.y, TransformSpace.World );
 			}
 			
 			// rotating like a meridian (but will go beyond north pole)
@@ -410,7 +410,7 @@ namespace Engine.Navigation
 			{
 				Vector3 camNormToPlane = camNormToTarget.Cross( camera.Position );
 				camNormToPlane        /= camNormToPlane.Length;
-				NodeCameraSphere.Rotate( camNormToPlane, ( float ) cameraOffset.x, TransformSpace.World );
+				NodeCameraSphere.Rotate( camNormToPlane, cameraOffset.x, TransformSpace.World );
 			}
 
             camera.Position     = NodeCamera.DerivedPosition;
@@ -527,11 +527,10 @@ namespace Engine.Navigation
 			}
 			
 			Sphere globeBoundary    = new Sphere( Vector3.Zero, Projection.Globe.InnerOrbitRadius );
-			Vector3 cursorVector    = camera.Position;
 			Ray cameraCursor        = camera.GetCameraToViewportRay(x, y);
 			Vector3 cameraDirection = cameraCursor.Direction / cameraCursor.Direction.Length;
 			float distance          = cameraCursor.Intersects(globeBoundary).Distance;
-			Vector3 contactPoint    = cameraDirection * distance + cursorVector;
+			Vector3 contactPoint    = cameraDirection * distance + camera.Position;
 			return contactPoint;
 		}
 		

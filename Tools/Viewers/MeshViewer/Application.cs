@@ -105,22 +105,22 @@ namespace Tools.Viewers.MeshViewer
         private static void Main(string[] args)
         {
             // initialize current directory
-            string executable = new FileInfo(System.Windows.Forms.Application.ExecutablePath).DirectoryName;
+            string executableDirectory = new FileInfo(System.Windows.Forms.Application.ExecutablePath).DirectoryName;
 
             // Relative names such as the config file and "Engine.log" resolve against the current
             // directory, so this must run before Run.
-            Directory.SetCurrentDirectory(executable);
+            Directory.SetCurrentDirectory(executableDirectory);
 
             try
             {
                 // With no argument, the chooser is opened with a null path.
-                string meshName = null;
+                string fullMeshPath = null;
                 if (args != null && args.Length > 0)
                 {
-                    meshName = args[0];
-                    Console.WriteLine("Loading Mesh " + meshName);
+                    fullMeshPath = args[0];
+                    Console.WriteLine("Loading Mesh " + fullMeshPath);
                 }
-                Run(meshName);
+                Run(fullMeshPath);
             }
             catch (Exception x)
             {

@@ -98,7 +98,6 @@ namespace Tools.Viewers.MeshViewer
         {
             // Grab parent & subdir
             DirectoryInfo dir = new DirectoryInfo(directoryPath);
-            DirectoryInfo parentDir = dir.Parent;
 
             // If no parent, add the directory and exit
             if (dir.Parent == null)
@@ -109,8 +108,7 @@ namespace Tools.Viewers.MeshViewer
             else
             {
                 addResources(dir.Parent);
-                DirectoryInfo[] directories = parentDir.GetDirectories();
-                foreach (DirectoryInfo subdir in directories)
+                foreach (DirectoryInfo subdir in dir.Parent.GetDirectories())
                     addResources(subdir);
             }
         }
@@ -126,13 +124,11 @@ namespace Tools.Viewers.MeshViewer
             treeResources.Nodes.Add("(Folder) - " + directoryPath);
 
             // Add .zip files
-            FileInfo []files = dir.GetFiles();
-            foreach (FileInfo file in files)
+            foreach (FileInfo file in dir.GetFiles())
             {
                 string externalPath = file.FullName;
-                string extension = file.Extension;
 
-                if (extension.ToLower() == ".zip")
+                if (file.Extension.ToLower() == ".zip")
                 {
                     ResourcePaths.Add(new ResourcePath(externalPath, "ZipFile"));
                     treeResources.Nodes.Add("(ZipFile) - " + externalPath);

@@ -149,7 +149,7 @@ namespace Tools.Viewers.MeshViewer
             // 
             closeToolStripMenuItem.Image = Resources.icon_exit;
             closeToolStripMenuItem.Name = "closeToolStripMenuItem";
-            closeToolStripMenuItem.ShortcutKeys = ((Keys) ((Keys.Alt | Keys.Q)));
+            closeToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.Q;
             closeToolStripMenuItem.Size = new Size(152, 22);
             closeToolStripMenuItem.Text = "&Close";
             closeToolStripMenuItem.Click += closeToolStripMenuItem_Click;
@@ -177,9 +177,7 @@ namespace Tools.Viewers.MeshViewer
             smoothShadedToolStripMenuItem.CheckOnClick = true;
             smoothShadedToolStripMenuItem.CheckState = CheckState.Checked;
             smoothShadedToolStripMenuItem.Name = "smoothShadedToolStripMenuItem";
-            smoothShadedToolStripMenuItem.ShortcutKeys =
-                ((Keys)
-                 ((Keys.Alt | Keys.D1)));
+            smoothShadedToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.D1;
             smoothShadedToolStripMenuItem.Size = new Size(194, 22);
             smoothShadedToolStripMenuItem.Text = "&Smooth Shaded";
             smoothShadedToolStripMenuItem.Click += smoothShadedToolStripMenuItem_Click;
@@ -188,8 +186,7 @@ namespace Tools.Viewers.MeshViewer
             // 
             flatShadedToolStripMenuItem.CheckOnClick = true;
             flatShadedToolStripMenuItem.Name = "flatShadedToolStripMenuItem";
-            flatShadedToolStripMenuItem.ShortcutKeys =
-                ((Keys)((Keys.Alt | Keys.D2)));
+            flatShadedToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.D2;
             flatShadedToolStripMenuItem.Size = new Size(194, 22);
             flatShadedToolStripMenuItem.Text = "&Flat Shaded";
             flatShadedToolStripMenuItem.Click += flatShadedToolStripMenuItem_Click;
@@ -198,8 +195,7 @@ namespace Tools.Viewers.MeshViewer
             // 
             wireframeToolStripMenuItem.CheckOnClick = true;
             wireframeToolStripMenuItem.Name = "wireframeToolStripMenuItem";
-            wireframeToolStripMenuItem.ShortcutKeys =
-                ((Keys) ((Keys.Alt | Keys.D3)));
+            wireframeToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.D3;
             wireframeToolStripMenuItem.Size = new Size(194, 22);
             wireframeToolStripMenuItem.Text = "&Wireframe";
             wireframeToolStripMenuItem.Click += wireframeToolStripMenuItem_Click;
@@ -208,9 +204,7 @@ namespace Tools.Viewers.MeshViewer
             // 
             pointCloudToolStripMenuItem.CheckOnClick = true;
             pointCloudToolStripMenuItem.Name = "pointCloudToolStripMenuItem";
-            pointCloudToolStripMenuItem.ShortcutKeys =
-                ((Keys)
-                 ((Keys.Alt | Keys.D4)));
+            pointCloudToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.D4;
             pointCloudToolStripMenuItem.Size = new Size(194, 22);
             pointCloudToolStripMenuItem.Text = "&Point Cloud";
             pointCloudToolStripMenuItem.Click += pointCloudToolStripMenuItem_Click;
@@ -224,8 +218,7 @@ namespace Tools.Viewers.MeshViewer
             // 
             boundingBoxToolStripMenuItem.CheckOnClick = true;
             boundingBoxToolStripMenuItem.Name = "boundingBoxToolStripMenuItem";
-            boundingBoxToolStripMenuItem.ShortcutKeys =
-                ((Keys) ((Keys.Alt | Keys.D5)));
+            boundingBoxToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.D5;
             boundingBoxToolStripMenuItem.Size = new Size(194, 22);
             boundingBoxToolStripMenuItem.Text = "&Bounding Box";
             boundingBoxToolStripMenuItem.Click += boundingBoxToolStripMenuItem_Click;
@@ -241,9 +234,7 @@ namespace Tools.Viewers.MeshViewer
             gridsToolStripMenuItem.CheckOnClick = true;
             gridsToolStripMenuItem.CheckState = CheckState.Checked;
             gridsToolStripMenuItem.Name = "gridsToolStripMenuItem";
-            gridsToolStripMenuItem.ShortcutKeys =
-                ((Keys)
-                 ((Keys.Alt | Keys.D6)));
+            gridsToolStripMenuItem.ShortcutKeys = Keys.Alt | Keys.D6;
             gridsToolStripMenuItem.Size = new Size(194, 22);
             gridsToolStripMenuItem.Text = "&Grids";
             gridsToolStripMenuItem.Click += gridsToolStripMenuItem_Click;

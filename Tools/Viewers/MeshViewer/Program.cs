@@ -140,7 +140,6 @@ namespace Tools.Viewers.MeshViewer
             // Switch to application folder
             System.Windows.Forms.Application.EnableVisualStyles();
             string trueAppDir = (new FileInfo(System.Windows.Forms.Application.ExecutablePath)).DirectoryName;
-            string pathA = System.Windows.Forms.Application.StartupPath;
             Directory.SetCurrentDirectory(trueAppDir);
 
             try
