@@ -228,6 +228,12 @@ namespace Axiom.Core
             Orientation = Quaternion.FromAxes(xAxis, zAxis.Cross(xAxis), zAxis);
         }
 
+        /// <summary>The tangent of half the vertical field of view, which the projection and the viewport rays share.</summary>
+        private float TanHalfFieldOfView
+        {
+            get { return (float)System.Math.Tan(FieldOfView * System.Math.PI / 360); }
+        }
+
         public Matrix4 ViewMatrix
         {
             get
@@ -247,7 +253,7 @@ namespace Axiom.Core
         {
             get
             {
-                float f = 1 / (float)System.Math.Tan(FieldOfView * System.Math.PI / 360);
+                float f = 1 / TanHalfFieldOfView;
                 return new Matrix4(new float[,]
                 {
                     { f / AspectRatio, 0, 0, 0 },
@@ -261,7 +267,7 @@ namespace Axiom.Core
         /// <summary>A ray from the camera through a point of the viewport given as ratios of its width and height.</summary>
         public Ray GetCameraToViewportRay(float x, float y)
         {
-            float t = (float)System.Math.Tan(FieldOfView * System.Math.PI / 360);
+            float t = TanHalfFieldOfView;
             Vector3 direction = Orientation * new Vector3((2 * x - 1) * t * AspectRatio, (1 - 2 * y) * t, -1);
             direction.Normalize();
             return new Ray(Position, direction);
